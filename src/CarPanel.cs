@@ -105,7 +105,8 @@ public class CarPanel : MonoBehaviour
     public void OnBuy()
     {
         ClosePopup();
-        // A failed purchase opens a rewarded ad.
+        // A failed purchase shows the no-money popup, which takes the next back press, and opens
+        // a rewarded ad.
         if (CarManager.Instance.BuyCar())
         {
             coinText.text = PlayerManager.Instance.CurrentMoney.ToString();
@@ -113,6 +114,8 @@ public class CarPanel : MonoBehaviour
         }
         else
         {
+            popupNoMoney.SetActive(true);
+            MenuManager.Instance.popup = true;
             AdManager.Instance.OnRewardShow();
            
         }

@@ -123,6 +123,7 @@ public class PlayerManager : MonoBehaviour
 
     public void StopMovement()
     {
+        if (userControl == null) return;
         userControl.StopMovement();
         m_Car.Move(0, 0, 1,1);
         m_Car.Stop();
