@@ -22,18 +22,10 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool isPlaying { get; private set; }
 
-        public void Play()
-        {
-            isPlaying = true;
-            Console.WriteLine("sound: " + clip.name + (loop ? " (looping)" : ""));
-        }
+        public void Play() => Console.WriteLine("sound: " + clip.name + (loop ? " (looping)" : ""));
 
-        public void Stop()
-        {
-            isPlaying = false;
-        }
+        public void Stop() => Console.WriteLine("sound stopped: " + clip.name);
 
         public void PlayOneShot(AudioClip oneShot) => Console.WriteLine("sound: " + oneShot.name);
     }

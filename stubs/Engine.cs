@@ -107,10 +107,11 @@ namespace UnityEngine
             }
             if (pendingScene >= 0)
             {
+                int next = pendingScene;
+                pendingScene = -1;
                 destroyQueue.AddRange(objects.Where(o => !Root(o).kept));
                 DestroyQueued();
-                Load(pendingScene);
-                pendingScene = -1;
+                Load(next);
             }
             DestroyQueued();
             Time.time += Time.deltaTime;

@@ -120,7 +120,8 @@ public class Jobs : Play
     {
         Start(true, null, ToMarker);
         Assert.Contains("action fill 1.00 sprite pick", Screen);
-        Assert.Contains("sound: arm motor (looping)", Run(Do("press ExcavatorPanel.OnRightDown", "wait 1", "press ExcavatorPanel.OnKeyUp", "wait 1")));
+        Assert.Contains("sound: arm motor (looping)", Run(Do("press ExcavatorPanel.OnRightDown", "wait 1")));
+        Assert.Contains("sound stopped: arm motor", Run(Do("press ExcavatorPanel.OnKeyUp", "wait 1")));
         Assert.Contains("arm at (0, 0, 20) heading 45", Screen);
         Assert.Contains("sound: pick sand", Run(Do("press ExcavatorPanel.OnPick", "wait 0.2")));
         Assert.Contains("dirt at (-2, 0, 20) heading 0 scale 0.67", Screen);

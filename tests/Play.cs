@@ -1,6 +1,6 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -8,8 +8,10 @@ using Xunit;
 /// <summary>
 /// Plays through the example's scenes and frame loop, in test mode, each run on a fresh engine.
 /// </summary>
-public abstract class Play
+public abstract class Play : IDisposable
 {
+    readonly List<string> files = new List<string>();
+
     protected static readonly string[] ToMarker = { "wait 3.1", "drive 0 1 2", "wait 3.1" };
     protected static readonly string[] LoadTruck = { "press ExcavatorPanel.OnPick", "wait 0.1", "press ExcavatorPanel.OnRelease", "wait 0.1",
         "press ExcavatorPanel.OnPick", "wait 0.1", "press ExcavatorPanel.OnRelease", "wait 0.1",
@@ -40,10 +42,13 @@ public abstract class Play
 
     protected static string Screen => Player.Screen();
 
-    protected static string TempPrefs(string content = "")
+    protected string TempPrefs(string content = "")
     {
         string path = Path.GetTempFileName();
         File.WriteAllText(path, content);
+        files.Add(path);
         return path;
     }
+
+    public void Dispose() => files.ForEach(File.Delete);
 }
