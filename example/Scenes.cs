@@ -20,7 +20,6 @@ public static class Scenes
 
         var publisher = Make<PublisherPanel>("publisher splash", null, true);
         publisher.loadingImage = Make<Image>("spinner", publisher);
-        publisher.publisherObject = publisher.gameObject;
 
         menu.menuPanel = Hidden(Make<MenuPanel>("main menu", null, true));
         menu.menuPanel.buttonsTransform = new[] { Button("Start", menu.menuPanel, 0, 40), Button("Quit", menu.menuPanel, 0, -40) }
@@ -149,7 +148,6 @@ public static class Scenes
         truck.gameObject.AddComponent<CapsuleCollider>().radius = 1;
         truck.dirtTransform = Make<MeshRenderer>("truck load", truck).transform;
         truck.dirtTransform.localScale = Vector3.zero;
-        truck.indicatorTransform = truck.transform;
 
         job.blockCollider = Make<MeshRenderer>("road block", job).gameObject;
         return job;
