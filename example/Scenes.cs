@@ -59,7 +59,7 @@ public static class Scenes
         cinematic.cinematicCamera = Hidden(Make<Camera>("cinematic camera", cinematic));
 
         var car = Make<CarController>("vehicle");
-        car.gameObject.tag = "Player";
+        car.gameObject.tag = Constants.PlayerTag;
         car.playerTransform = car.transform;
         car.meshRenderers = new[] { Make<MeshRenderer>("vehicle body", car) };
         car.gameObject.AddComponent<CapsuleCollider>().radius = 1.5f;

@@ -61,7 +61,7 @@ public class GameManager : MonoBehaviour
 
     public int GetMaxStage()
     {
-        return PlayerPrefs.GetInt("stage", 0);
+        return PlayerPrefs.GetInt(Constants.StageKey, 0);
     }
 
     public void Save()
@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour
         {
             return;
         }
-        PlayerPrefs.SetInt("stage", stage);
+        PlayerPrefs.SetInt(Constants.StageKey, stage);
     }
 
     public void SelectStage(int l)

@@ -74,7 +74,7 @@ public class IndicatorObject : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Only colliders tagged Player count.
-        if(other.tag.Equals("Player"))
+        if(other.tag.Equals(Constants.PlayerTag))
         {
             Resting();
         }
@@ -82,7 +82,7 @@ public class IndicatorObject : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        if (other.tag.Equals("Player"))
+        if (other.tag.Equals(Constants.PlayerTag))
         {
             Moving();
         }

@@ -45,7 +45,7 @@ public class PlayerManager : MonoBehaviour
             DontDestroyOnLoad(gameObject);
             // Only the first instance loads money; with nothing saved the player starts with 50
             // coins.
-            currentMoney = PlayerPrefs.GetInt("money", 50);
+            currentMoney = PlayerPrefs.GetInt(Constants.MoneyKey, 50);
         }
     }
 
@@ -84,7 +84,7 @@ public class PlayerManager : MonoBehaviour
 
     public void Save()
     {
-        PlayerPrefs.SetInt("money", currentMoney);
+        PlayerPrefs.SetInt(Constants.MoneyKey, currentMoney);
     }
 
     void GetCar()

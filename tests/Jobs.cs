@@ -147,7 +147,7 @@ public class Jobs : Play
         int coins = PlayerManager.Instance.CurrentMoney;
         Assert.InRange(coins, 70, 90);
         Assert.Contains($"coin count \"{coins}\"", Screen);
-        Assert.Equal(coins, PlayerPrefs.GetInt("money", 0));
+        Assert.Equal(coins, PlayerPrefs.GetInt(Constants.MoneyKey, 0));
         Assert.True(TimeManager.Instance.currentTime > 120);
     }
 
