@@ -37,7 +37,7 @@ public class DirtCollider : MonoBehaviour
         {
             return;
         }
-        if (sizeIndex >3 )
+        if (sizeIndex > Constants.MaxDirtCount)
         {
             return;
         }
@@ -64,13 +64,13 @@ public class DirtCollider : MonoBehaviour
 
     public void DecreaseSizeOfDirt(int index)
     {
-        if (index > 3)
+        if (index > Constants.MaxDirtCount)
         {
             return;
         }
         // The scale after n scoops is dirtSize × (1 − n/3): one scoop leaves two thirds and three
         // scoops leave nothing.
-        Vector3 newSize = (dirtSize / 3) * sizeIndex;
+        Vector3 newSize = (dirtSize / Constants.MaxDirtCount) * sizeIndex;
         // radius has three entries, so from index 3 on the collider keeps its last radius.
         if(index < 3)
         {

@@ -26,7 +26,7 @@ public class TruckCollider : MonoBehaviour
         {
             return;
         }
-        if (sizeIndex > 3)
+        if (sizeIndex > Constants.MaxDirtCount)
         {
             return;
         }
@@ -48,7 +48,7 @@ public class TruckCollider : MonoBehaviour
     {
         // The scale becomes index/3 of one unit: 0.33 after one drop, 0.67 after two, 1 after
         // three.
-        LeanTween.scale(dirtTransform.gameObject, (Vector3.one / (3.0f / index)), .1f);
+        LeanTween.scale(dirtTransform.gameObject, (Vector3.one / ((float)Constants.MaxDirtCount / index)), .1f);
 
         DirtManager.Instance.IncreaseDirt();
     }
