@@ -8,9 +8,9 @@ public class CoinsPanel : MonoBehaviour
 
     private void Start()
     {
-        PlayerManager.Instance.coinUpdated += CointUpdate;
+        PlayerManager.Instance.coinUpdated += CoinUpdate;
         // Refreshes once now, since the event fires only on later changes.
-        CointUpdate();
+        CoinUpdate();
     }
 
     private void OnDestroy()
@@ -18,11 +18,11 @@ public class CoinsPanel : MonoBehaviour
         // PlayerManager may already be destroyed during teardown.
         if (PlayerManager.Instance != null)
         {
-            PlayerManager.Instance.coinUpdated -= CointUpdate;
+            PlayerManager.Instance.coinUpdated -= CoinUpdate;
         }
     }
 
-    void CointUpdate()
+    void CoinUpdate()
     {
         coinText.text = PlayerManager.Instance.CurrentMoney.ToString();
 

@@ -76,15 +76,15 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt(Constants.StageKey, stage);
     }
 
-    public void SelectStage(int l)
+    public void SelectStage(int level)
     {
         // Selecting maxLevel (6) loads scene 0 instead of a stage.
-        if(l == maxLevel)
+        if(level == maxLevel)
         {
             SceneManager.LoadScene(0);
             return;
         }
-        stage = l;
+        stage = level;
         Save();
         LoadingPanel.Instance.Loading();
     }

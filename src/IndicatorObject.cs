@@ -66,8 +66,8 @@ public class IndicatorObject : MonoBehaviour
         var main = particle.main;
         // Particle module structs act as handles, so assigning to this local copy changes the
         // particle system.
-        var emission = particle.colorOverLifetime;
-        emission.color = color;
+        var colorOverLifetime = particle.colorOverLifetime;
+        colorOverLifetime.color = color;
 
     }
 

@@ -105,9 +105,9 @@ public class LoadingPanel : MonoBehaviour
         image.fillAmount = 0;
         bool isDone = false;
         // The exit load uses a quarter of loadingTime: a 2.5 s rise and a 2.5 s hold by default.
-        float half = loadingTime / 4;
+        float quarter = loadingTime / 4;
 
-        LeanTween.value(0.1f, 0.5f, half).setOnUpdate(f => {
+        LeanTween.value(0.1f, 0.5f, quarter).setOnUpdate(f => {
             image.fillAmount = f;
         }).setOnComplete(() =>
         {
@@ -118,7 +118,7 @@ public class LoadingPanel : MonoBehaviour
         {
             yield return 0f;
         }
-        yield return Timing.WaitForSeconds(half);
+        yield return Timing.WaitForSeconds(quarter);
         AsyncOperation operation = SceneManager.LoadSceneAsync(0);
         operation.allowSceneActivation = false;
 

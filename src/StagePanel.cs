@@ -29,7 +29,7 @@ public class StagePanel : MonoBehaviour
 
         MenuManager.Instance.isAnimating = true;
 
-        List<float> X = new List<float>();
+        List<float> targetX = new List<float>();
 
         for (int i = 0; i < buttons.Length; i++)
         {
@@ -45,7 +45,7 @@ public class StagePanel : MonoBehaviour
             rt.sizeDelta = new Vector2(rectTransform[i].sizeDelta.x, rectTransform[i].sizeDelta.y);
             buttons[i].interactable = false;
 
-            X.Add(rectTransform[i].anchoredPosition.x);
+            targetX.Add(rectTransform[i].anchoredPosition.x);
 
             rt.anchoredPosition = new Vector2(1000f, rt.anchoredPosition.y);
         }
@@ -57,7 +57,7 @@ public class StagePanel : MonoBehaviour
             RectTransform rt = (buttons[i].transform as RectTransform);
             buttons[i].interactable = false;
             rt.gameObject.SetActive(true);
-            rt.LeanMoveX(X[i], timer);
+            rt.LeanMoveX(targetX[i], timer);
 
             yield return Timing.WaitForSeconds(timer);
         }

@@ -17,7 +17,7 @@ public class TimePanel : MonoBehaviour
 
     private void UpdateTime(float time)
     {
-        var seconds = System.TimeSpan.FromSeconds(time);
-        timerText.text = string.Format("{0:D2}:{1:D2}", seconds.Minutes, seconds.Seconds);
+        var timeSpan = System.TimeSpan.FromSeconds(time);
+        timerText.text = string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
     }
 }
