@@ -20,8 +20,7 @@ public class DirtPanel : MonoBehaviour
     void DirtUpdate()
     {
         // The fill drops by a third per unit of currentDirtCount: 0 shows full and 3 shows empty.
-        float f = 1 - (DirtManager.Instance.currentDirtCount / (float)Constants.MaxDirtCount);
-        dirtFillImage.fillAmount = f;
+        dirtFillImage.fillAmount = 1 - (DirtManager.Instance.currentDirtCount / (float)Constants.MaxDirtCount);
     }
 
     void TruckUpdate()

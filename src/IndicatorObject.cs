@@ -63,7 +63,6 @@ public class IndicatorObject : MonoBehaviour
 
     void AdjustColor(Color color)
     {
-        var main = particle.main;
         // Particle module structs act as handles, so assigning to this local copy changes the
         // particle system.
         var colorOverLifetime = particle.colorOverLifetime;

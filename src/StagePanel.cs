@@ -33,7 +33,7 @@ public class StagePanel : MonoBehaviour
 
         for (int i = 0; i < buttons.Length; i++)
         {
-            (buttons[i].transform as RectTransform).gameObject.SetActive(false);
+            buttons[i].gameObject.SetActive(false);
             yield return Timing.WaitForSeconds(0f);
         }
 
@@ -42,7 +42,7 @@ public class StagePanel : MonoBehaviour
         for (int i = 0; i < buttons.Length; i++)
         {
             RectTransform rt = (buttons[i].transform as RectTransform);
-            rt.sizeDelta = new Vector2(rectTransform[i].sizeDelta.x, rectTransform[i].sizeDelta.y);
+            rt.sizeDelta = rectTransform[i].sizeDelta;
             buttons[i].interactable = false;
 
             targetX.Add(rectTransform[i].anchoredPosition.x);

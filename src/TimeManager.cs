@@ -53,10 +53,7 @@ public class TimeManager : MonoBehaviour
     /// </summary>
     public void AddTime()
     {
-        float t = currentTime;
-        t /= 10f;
-
-        currentTime += (additionalTime + t);
+        currentTime += additionalTime + currentTime / 10f;
         timeUpdate?.Invoke(currentTime);
     }
 }

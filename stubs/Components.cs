@@ -34,12 +34,7 @@ namespace UnityEngine
     {
         public Color color;
 
-        public MainModule main => new MainModule();
         public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule { system = this };
-
-        public struct MainModule
-        {
-        }
 
         /// <summary>
         /// A handle: the colour set on a copy reaches the system.
