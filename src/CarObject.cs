@@ -7,7 +7,7 @@ public class CarObject : MonoBehaviour
 
     private void Update()
     {
-        // Spins the model about Y by speed × fixedDeltaTime degrees each frame.
-        transform.eulerAngles = new Vector3(0, (transform.eulerAngles.y + Time.fixedDeltaTime * speed), 0);
+        // Spins the model about Y by speed degrees a second.
+        transform.eulerAngles = new Vector3(0, (transform.eulerAngles.y + Time.deltaTime * speed), 0);
     }
 }

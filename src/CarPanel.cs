@@ -85,7 +85,7 @@ public class CarPanel : MonoBehaviour
             prevRect.gameObject.GetComponent<Button>().interactable = true;
         });
         
-        nextRect.anchoredPosition = new Vector2(95, prevRect.anchoredPosition.y);
+        nextRect.anchoredPosition = new Vector2(95, nextRect.anchoredPosition.y);
         nextRect.gameObject.GetComponent<Button>().interactable = false;
         nextRect.LeanMoveX(-80, timer).setOnComplete(() => {
             nextRect.gameObject.GetComponent<Button>().interactable = true;

@@ -37,7 +37,7 @@ public class DirtCollider : MonoBehaviour
         {
             return;
         }
-        if (sizeIndex > Constants.MaxDirtCount)
+        if (sizeIndex >= Constants.MaxDirtCount)
         {
             return;
         }

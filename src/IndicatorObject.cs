@@ -22,7 +22,7 @@ public class IndicatorObject : MonoBehaviour
         }
         // Counts down only while the player is inside. Leaving pauses the timer without resetting
         // it, and only Open resets it to 3.
-        timer -= Time.fixedDeltaTime;
+        timer -= Time.deltaTime;
         if(timer < 0)
         {
             // The flag is cleared first so that ShowDirt fires only once.

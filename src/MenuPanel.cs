@@ -60,6 +60,7 @@ public class MenuPanel : MonoBehaviour
         {
             rect.gameObject.GetComponent<Button>().interactable = true;
         }
+        MenuManager.Instance.isAnimating = false;
     }
 
     public void OnStart()

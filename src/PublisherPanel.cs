@@ -32,7 +32,7 @@ public class PublisherPanel : MonoBehaviour
         while (publisherTime > 0)
         {
             loadingImage.rectTransform.eulerAngles = new Vector3(0, 0, loadingImage.rectTransform.eulerAngles.z - 5);
-            publisherTime -= Time.fixedDeltaTime;
+            publisherTime -= Time.deltaTime;
 
             yield return 0;
         }

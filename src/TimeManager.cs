@@ -39,7 +39,7 @@ public class TimeManager : MonoBehaviour
         {
             return;
         }
-        currentTime -= Time.fixedDeltaTime;
+        currentTime -= Time.deltaTime;
         timeUpdate?.Invoke(currentTime);
         // GameOver sets isGameOver, so the guard above stops ticking after this first call.
         if (currentTime <= 0)

@@ -26,7 +26,7 @@ public class TruckCollider : MonoBehaviour
         {
             return;
         }
-        if (sizeIndex > Constants.MaxDirtCount)
+        if (sizeIndex >= Constants.MaxDirtCount)
         {
             return;
         }

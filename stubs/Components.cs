@@ -71,6 +71,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string identifier = "com.example.excavator";
+        public static int targetFrameRate = 50;
 
         /// <summary>
         /// No browser here: the address is printed.

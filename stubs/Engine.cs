@@ -1,5 +1,6 @@
 // Stand-in for Unity's player loop, time, input, PlayerPrefs and SceneManager: the example calls
-// Frame to run one frame of 1/50 s; scenes are builders that the example supplies.
+// Frame to run one frame of 1/Application.targetFrameRate s (50 by default); scenes are builders
+// that the example supplies.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,6 +39,7 @@ namespace UnityEngine
             LeanTween.cancelAll();
             Time.time = 0;
             Time.timeScale = 1;
+            Application.targetFrameRate = 50;
             Input.axes.Clear();
             PlayerPrefs.Open(prefsPath);
             frame = 0;
@@ -62,7 +64,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Mathf.RoundToInt(seconds * 50); i++)
+            for (int i = 0; i < Mathf.RoundToInt(seconds * Application.targetFrameRate); i++)
             {
                 Frame();
             }
@@ -228,7 +230,7 @@ namespace UnityEngine
         public static float time;
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
-        public static float deltaTime => fixedDeltaTime * timeScale;
+        public static float deltaTime => timeScale / Application.targetFrameRate;
     }
 
     public enum KeyCode

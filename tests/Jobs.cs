@@ -16,6 +16,7 @@ public class Jobs : Play
         Assert.Contains("Start [locked]", Screen);
         Run(Do("wait 3"));
         Assert.Contains("Start [clickable]", Screen);
+        Assert.False(MenuManager.Instance.isAnimating);
     }
 
     [Fact]
@@ -136,9 +137,10 @@ public class Jobs : Play
     [Fact]
     public void TheThirdDropFinishesTheTruckPaysAndTheCoinsHudFollows()
     {
-        Start(true, null, ToMarker, LoadTruck);
+        Start(true, null, ToMarker, LoadTruck, Do("press ExcavatorPanel.OnPick", "wait 0.1", "press ExcavatorPanel.OnRelease", "wait 0.1"));
         Assert.Contains("dirt at (-2, 0, 20) heading 0 scale 0.00", Screen);
         Assert.Matches("truck load at .* scale 1.00", Screen);
+        Assert.Contains("dirt fill fill 0.00", Screen);
         Assert.Contains("cinematic camera", Screen);
         Run(Do("wait 7"));
         Assert.Contains("trucks \"1 / 2\"", Screen);
@@ -169,7 +171,9 @@ public class Jobs : Play
     [Fact]
     public void TheClockRunsOutIntoGameOverAndRetryReloads()
     {
-        Start(true, null, Do("wait 1.5"));
+        Start(true, null);
+        Application.targetFrameRate = 100;
+        Run(Do("wait 1.5"));
         Assert.Contains("time left \"01:58\"", Screen);
         Assert.Contains("ad: interstitial requested", Run(Do("wait 120")));
         Assert.Contains("game over", Screen);
