@@ -229,7 +229,6 @@ namespace UnityEngine
     {
         public static float time;
         public static float timeScale = 1;
-        public static float fixedDeltaTime = 0.02f;
         public static float deltaTime => timeScale / Application.targetFrameRate;
     }
 
